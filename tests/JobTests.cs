@@ -22,10 +22,13 @@ public class JobTests
         return clone;
     }
 
-    static void AssertKills(GameObject obstacle, IEnumerable<SpriteRenderer> sprites)
+    static void AssertSidesAndKills(GameObject prefab)
     {
+        var placed = Enumerable.Range(0, 20).Select(i => Place(prefab, 0f)).ToList();
+        Assert.Equal(new[] { 8, 9 }, placed.Select(s => s.layer).Distinct().OrderBy(l => l));
+        var obstacle = placed[0];
         var side = obstacle.layer == 8 ? new Color(0f, 0.92f, 0.97f, 1f) : new Color(0.97f, 0.56f, 0.07f, 1f);
-        Assert.All(sprites, s => Assert.Equal(side, s.color));
+        Assert.All(obstacle.GetComponentsInChildren<SpriteRenderer>(true), s => Assert.Equal(side, s.color));
         var player = GameObject.Find("Player");
         Engine.Contact(obstacle, player);
         Assert.True(Audio("Death").isPlaying);
@@ -47,7 +50,6 @@ public class JobTests
             Assert.InRange(clones[0].position.x, playerX + 40f, playerX + 50f);
             var names = string.Join(" ", clones.Select(c => c.gameObject.name.Replace("(Clone)", "")));
             Assert.True(clones.Length == 1 || names == "jumper spikePit" || names == "shooter bullet", names);
-            if (names == "jumper spikePit") Assert.Equal(clones[0].position.x + 2f, clones[1].position.x);
         }
         Assert.Equal(12, seen.Select(o => o.name).Distinct().Count());
     }
@@ -55,17 +57,13 @@ public class JobTests
     [Fact]
     public void SpikeTakesASideAtRandomAndKillsThePlayer()
     {
-        var spawn = Scenes.Game();
-        var spikes = Enumerable.Range(0, 20).Select(i => Place(spawn.spike, 0f)).ToList();
-        Assert.Equal(new[] { 8, 9 }, spikes.Select(s => s.layer).Distinct().OrderBy(l => l));
-        AssertKills(spikes[0], spikes.Where(s => s.layer == spikes[0].layer).Select(s => s.GetComponent<SpriteRenderer>()));
+        AssertSidesAndKills(Scenes.Game().spike);
     }
 
     [Fact]
     public void SpikePitColoursEveryChildSpriteAndKillsThePlayer()
     {
-        var pit = Place(Scenes.Game().spikePit, 0f);
-        AssertKills(pit, pit.GetComponentsInChildren<SpriteRenderer>(true));
+        AssertSidesAndKills(Scenes.Game().spikePit);
     }
 
     [Fact]

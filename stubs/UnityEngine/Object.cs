@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: its objects, components and the frames and contacts of a running scene.
+// Stand-in for the Unity engine: objects, components, and the frames and contacts of the running scene.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -62,7 +62,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public GameObject gameObject => this;
-        public bool activeSelf => active;
         internal bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => active = value;
@@ -93,14 +92,8 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 position;
-        internal List<Transform> children = new List<Transform>();
-        Transform parentTransform;
-
-        public Transform parent
-        {
-            get => parentTransform;
-            set { parentTransform = value; value.children.Add(this); }
-        }
+        public Transform parent;
+        internal List<Transform> children => Engine.objects.Select(o => o.transform).Where(t => t.parent == this).ToList();
     }
 
     public class MonoBehaviour : Component
@@ -127,7 +120,7 @@ namespace UnityEngine
         public static void Contact(GameObject a, GameObject b)
         {
             foreach (var (self, other) in new[] { (a, b), (b, a) })
-                foreach (var m in self.components.OfType<MonoBehaviour>().ToList()) Call(m, "OnCollisionEnter2D", new Collision2D { gameObject = other });
+                foreach (var m in self.components.OfType<MonoBehaviour>()) Call(m, "OnCollisionEnter2D", new Collision2D { gameObject = other });
         }
 
         static void Call(MonoBehaviour behaviour, string method, params object[] args) =>

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the values, small components, UI text, scenes and saved settings that the scripts use.
+// Stand-in for the Unity engine: values, small components, UI text, scenes and saved settings.
 using System;
 using System.Collections.Generic;
 using System.IO;
